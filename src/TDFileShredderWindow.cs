@@ -199,20 +199,20 @@ namespace TDFileShredder
             MyPanel.AddControl(true, StandardSpaceY, 0, StandardSpaceY, StartPos, MyColumn);                                                                        // → Add Column
             // The first legend row sits one spacing nearer the bottom than the column's margin.
             StartPos -= StandardSpaceY;                                                                                                                             // → Fix Start Position
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY, StartPos, MyExistsImageControl, new Size(MyExistsImageControl.Width, MyExistsLabel.Height)); // → Add Exists Image Control
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY + MyExistsImageControl.Width, StartPos, MyExistsLabel, MyExistsLabel.Size); // → Add Exists Label
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY, StartPos, MyExistsImageControl, new Size(MyExistsImageControl.Width, MyExistsLabel.Height)); // → Add Exists Image Control
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY + MyExistsImageControl.Width, StartPos, MyExistsLabel, MyExistsLabel.Size); // → Add Exists Label
             StartPos -= MyExistsLabel.Height + StandardSpaceY;                                                                                                      // → Fix Start Position
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY, StartPos, MyWorkingImageControl, new Size(MyWorkingImageControl.Width, MyWorkingLabel.Height)); // → Add Working Image Control
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY + MyWorkingImageControl.Width, StartPos, MyWorkingLabel, MyWorkingLabel.Size); // → Add Working Label
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY, StartPos, MyWorkingImageControl, new Size(MyWorkingImageControl.Width, MyWorkingLabel.Height)); // → Add Working Image Control
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY + MyWorkingImageControl.Width, StartPos, MyWorkingLabel, MyWorkingLabel.Size); // → Add Working Label
             StartPos -= MyExistsLabel.Height + StandardSpaceY;                                                                                                      // → Fix Start Position
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY, StartPos, MyShredderImageControl, new Size(MyShredderImageControl.Width, MyShredderLabel.Height)); // → Add Shredder Image Control
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY + MyShredderImageControl.Width, StartPos, MyShredderLabel, MyShredderLabel.Size); // → Add Shredder Label
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY, StartPos, MyShredderImageControl, new Size(MyShredderImageControl.Width, MyShredderLabel.Height)); // → Add Shredder Image Control
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY + MyShredderImageControl.Width, StartPos, MyShredderLabel, MyShredderLabel.Size); // → Add Shredder Label
             StartPos -= MyExistsLabel.Height + StandardSpaceY;                                                                                                      // → Fix Start Position
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY, StartPos, MyErrorImageControl, new Size(MyErrorImageControl.Width, MyErrorLabel.Height)); // → Add Error Image Control
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY + MyErrorImageControl.Width, StartPos, MyErrorLabel, MyErrorLabel.Size); // → Add Error Label
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY, StartPos, MyErrorImageControl, new Size(MyErrorImageControl.Width, MyErrorLabel.Height)); // → Add Error Image Control
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY + MyErrorImageControl.Width, StartPos, MyErrorLabel, MyErrorLabel.Size); // → Add Error Label
             StartPos -= MyExistsLabel.Height + StandardSpaceY;                                                                                                      // → Fix Start Position
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY, StartPos, MyRemoveImageControl, new Size(MyRemoveImageControl.Width, MyRemoveLabel.Height)); // → Add Remove Image Control
-            MyPanel.AddControl(true, TDHorizontalAlignment.Left, TDVerticalAlignment.Top, StandardSpaceY + MyRemoveImageControl.Width, StartPos, MyRemoveLabel, MyRemoveLabel.Size); // → Add Remove Label
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY, StartPos, MyRemoveImageControl, new Size(MyRemoveImageControl.Width, MyRemoveLabel.Height)); // → Add Remove Image Control
+            MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft, TDVerticalAlignment.TDVerticalAlignmentBottom, StandardSpaceY + MyRemoveImageControl.Width, StartPos, MyRemoveLabel, MyRemoveLabel.Size); // → Add Remove Label
             MyPanel.UpdatePanel(); // → Update Panel
 
             // Create Window Size Width
@@ -735,7 +735,7 @@ namespace TDFileShredder
             switch(FieldType) // → Switch Field Type
             {
                 // Info
-                case TDWindowFieldType.Caption_Info:
+                case TDWindowFieldType.TDWindowFieldTypeQuestion:
                     TDHelpReaderWindow.ShowDialog("FileShredder", "FileShredder.tdhr", null);
                     break; // → Case End
             }

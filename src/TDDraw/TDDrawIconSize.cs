@@ -1,0 +1,14 @@
+using System;
+
+namespace TDDraw
+{
+  /// <summary>
+  /// TODO
+  /// </summary>
+  public enum TDDrawIconSize
+  {
+    Small,
+    Normal,
+    Large
+  }
+}

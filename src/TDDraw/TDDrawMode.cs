@@ -1,0 +1,13 @@
+using System;
+
+namespace TDDraw
+{
+  /// <summary>
+  /// TODO
+  /// </summary>
+  public enum TDDrawMode
+  {
+    Image,
+    ImageAero
+  }
+}

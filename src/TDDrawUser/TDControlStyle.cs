@@ -1,0 +1,13 @@
+using System;
+
+namespace TDDrawUser
+{
+  /// <summary>
+  /// TODO
+  /// </summary>
+  public enum TDControlStyle
+  {
+    TDControlStyleNone,
+    AutoSize
+  }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace TDDrawUser
+{
+  /// <summary>
+  /// TODO
+  /// </summary>
+  public enum TDFileThumbnailAction
+  {
+    OpenFolder
+  }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace TDDrawUser
+{
+  /// <summary>
+  /// TODO
+  /// </summary>
+  public enum TDMessageIcon
+  {
+    None,
+    Information,
+    Question,
+    Warning,
+    Error
+  }
+}
