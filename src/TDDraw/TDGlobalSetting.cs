@@ -13,8 +13,8 @@ namespace TDDraw
     public static bool ShowWindow { get; set; }
     public static void LoadValues() { throw new NotImplementedException(); }
     public static void SaveValues() { throw new NotImplementedException(); }
-    public static int ZoomInt32(int Value) { throw new NotImplementedException(); }
-    public static Size ZoomSize(int Width, int Height) { throw new NotImplementedException(); }
-    public static TDDrawImage ZoomImage(Bitmap Small, Bitmap Middle, Bitmap Large, int Width, int Height) { throw new NotImplementedException(); }
+    public static int ZoomInt32(int Value) { return Value; }
+    public static Size ZoomSize(int Width, int Height) { return new Size(Width, Height); }
+    public static TDDrawImage ZoomImage(Bitmap Small, Bitmap Middle, Bitmap Large, int Width, int Height) { return new TDDrawImage(Small); }
   }
 }
