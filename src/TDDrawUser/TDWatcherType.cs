@@ -3,10 +3,13 @@ using System;
 namespace TDDrawUser
 {
   /// <summary>
-  /// TODO
+  /// The way a TDWatcherThread watches its folder.
   /// </summary>
   public enum TDWatcherType
   {
+    /// <summary>
+    /// Compare a snapshot of the folder's entries every Interval ms.
+    /// </summary>
     DirectoryScan
   }
 }
