@@ -247,8 +247,9 @@ namespace TDFileShredder
     /// </summary>
     public new void ExitClose()
     {
-      // Here the exit flag stays set, because the thread is closed for good.
-      MySemaphoreMain.ExitSet();
+      // Here the exit flag stays set, because the thread is closed for good. A thread that ended
+      // on a broken channel has already released its semaphore.
+      MySemaphoreMain?.ExitSet();
       Close();
     }
 
