@@ -3,10 +3,13 @@ using System;
 namespace TDDrawUser
 {
   /// <summary>
-  /// TODO
+  /// What the file dialog lets the user choose.
   /// </summary>
   public enum TDFileThumbnailAction
   {
+    /// <summary>
+    /// Choose a folder.
+    /// </summary>
     OpenFolder
   }
 }
