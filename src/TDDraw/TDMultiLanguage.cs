@@ -18,7 +18,7 @@ namespace TDDraw
     /// <summary>
     /// Full path of the language file: FileShredder.language.xml beside the program.
     /// </summary>
-    internal static string FilePath = Path.Combine(Application.StartupPath, "FileShredder.language.xml");
+    internal static string FilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileShredder.language.xml");
 
     /// <summary>
     /// Root element of the file being written or read; null outside Begin and End.

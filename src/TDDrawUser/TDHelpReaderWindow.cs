@@ -23,7 +23,7 @@ namespace TDDrawUser
     /// <returns>The result of the window's button.</returns>
     public static DialogResult ShowDialog(string Name, string File, string Topic)
     {
-      string FilePath = Path.Combine(Application.StartupPath, File);
+      string FilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, File);
       if (!System.IO.File.Exists(FilePath))
         return TDMessageLineWindow.ShowError(TDDrawControlLanguage.MainFrameControlText[TDDrawControlLanguage.FrameHelpNoFile], FilePath);
 
