@@ -3,11 +3,17 @@ using System;
 namespace TDDrawUser
 {
   /// <summary>
-  /// TODO
+  /// A style flag for the library's own controls (labels, check boxes, image strips).
   /// </summary>
   public enum TDControlStyle
   {
+    /// <summary>
+    /// No special style.
+    /// </summary>
     TDControlStyleNone,
+    /// <summary>
+    /// It sizes itself to its content.
+    /// </summary>
     AutoSize
   }
 }

@@ -1,18 +1,26 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
 using TDDraw;
 
 namespace TDDrawUser
 {
   /// <summary>
-  /// TODO
+  /// What the about window (TDMainInfoWindow) shows of a program: its name, version and image.
   /// </summary>
   public class TDMainInfoArgs
   {
+    /// <summary>
+    /// The product's name.
+    /// </summary>
     public string ProductName { get; set; }
+
+    /// <summary>
+    /// The product's version.
+    /// </summary>
     public string Version { get; set; }
+
+    /// <summary>
+    /// The product's image (the frame's MainImage), or null.
+    /// </summary>
     public TDDrawImage Image { get; set; }
   }
 }
