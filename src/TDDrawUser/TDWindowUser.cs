@@ -44,6 +44,17 @@ namespace TDDrawUser
     }
 
     /// <summary>
+    /// Shows the window modal, as Form.ShowDialog. The last result is cleared first: Mono keeps
+    /// it, and a window shown again would end at once with it.
+    /// </summary>
+    /// <returns>The result the dialog ended with (Cancel when closed by the user).</returns>
+    public new DialogResult ShowDialog()
+    {
+      DialogResult = DialogResult.None;
+      return base.ShowDialog();
+    }
+
+    /// <summary>
     /// A user close of a KeepAlive window that is not modal only hides it. A modal window ends
     /// its ShowDialog and is kept as Windows Forms keeps every dialog.
     /// </summary>
