@@ -83,8 +83,7 @@ namespace FileShredder.Tests
     [Fact]
     public void HelpReaderShowsTheTopicOfTheShippedFile()
     {
-      // The shipped file lies beside the test assembly; a rooted name leaves the program's folder out.
-      string File = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FileShredder.tdhr");
+      string File = "FileShredder.tdhr";
       string[] S = TDFileShredderLanguage.FileShredderSettingWindowText;
       string Start = ShowHelpText(File, null);
       string Setting = ShowHelpText(File, "SettingWindow");
@@ -107,7 +106,7 @@ namespace FileShredder.Tests
         ModalHelper.Press(Dialog, Labels[TDDrawControlLanguage.MessageButtonOK]);
       });
       Assert.Contains(TDDrawControlLanguage.MainFrameControlText[TDDrawControlLanguage.FrameHelpNoFile], Shown);
-      Assert.Contains(Path.Combine(Application.StartupPath, File), Shown);
+      Assert.Contains(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, File), Shown);
     }
 
     static string ShowHelpText(string File, string Topic)
