@@ -91,12 +91,16 @@ namespace FileShredder.Tests
     }
 
     /// <summary>
-    /// Releases the window as the exit does, and removes the work folder.
+    /// Releases the window as the exit does, and removes the work and settings folders.
     /// </summary>
     public void Dispose()
     {
       if (Get<NotifyIcon>("MyTaskIcon") != null && Get<object>("MyShredderThread") != null) Call("Release");
+      // Release's Application.Exit leaves a quit message that (under Mono) would end the next
+      // modal loop at once, in a later test: take it, as the ended Application.Run would.
+      Application.DoEvents();
       if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+      Directory.Delete(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), true);
     }
   }
 }
