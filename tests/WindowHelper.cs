@@ -96,7 +96,12 @@ namespace FileShredder.Tests
     public void Dispose()
     {
       if (Get<NotifyIcon>("MyTaskIcon") != null && Get<object>("MyShredderThread") != null) Call("Release");
+      // Release's Application.Exit posts a quit message; taken here, it does not end the next
+      // modal dialog on this thread at once (Mono).
+      Application.DoEvents();
       if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+      // The fresh settings folder goes too.
+      Directory.Delete(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), true);
     }
   }
 }

@@ -45,7 +45,9 @@ namespace TDDrawUser
     }
 
     /// <summary>
-    /// Gets whether the work runs and has not been asked to stop; the work polls it to end.
+    /// Gets whether the work runs and has not been asked to stop; the work polls it to end. It
+    /// turns false when ResultEvent is raised, so nobody starts the next work before the result of
+    /// the last one is handled.
     /// </summary>
     public bool StateRun
     {
@@ -116,12 +118,11 @@ namespace TDDrawUser
     }
 
     /// <summary>
-    /// The worker: runs the work, then clears StateRun and raises ResultEvent.
+    /// The worker: runs the work, then raises ResultEvent.
     /// </summary>
     private void ThreadWork()
     {
       OnThreadWork();
-      StateRun = false;
       Raise(true, ThreadObject);
     }
 
@@ -169,13 +170,15 @@ namespace TDDrawUser
     }
 
     /// <summary>
-    /// Calls the handlers of an event unless the thread was closed in the meantime.
+    /// Calls the handlers of an event unless the thread was closed in the meantime; StateRun turns
+    /// false just before the ResultEvent handlers.
     /// </summary>
     /// <param name="Result">True for ResultEvent, false for UpdateEvent</param>
     /// <param name="Object">The object handed to the handlers</param>
     private void Deliver(bool Result, object Object)
     {
       if (MyClosed) return;
+      if (Result) StateRun = false;
       ResultHandle Handle = Result ? ResultEvent : UpdateEvent;
       if (Handle != null) Handle(this, Object);
     }
