@@ -96,6 +96,8 @@ namespace FileShredder.Tests
     public void Dispose()
     {
       if (Get<NotifyIcon>("MyTaskIcon") != null && Get<object>("MyShredderThread") != null) Call("Release");
+      // Release's Application.Exit leaves a quit message that would end the next modal loop.
+      Application.DoEvents();
       if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
     }
   }
