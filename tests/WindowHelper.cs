@@ -77,6 +77,16 @@ namespace FileShredder.Tests
     }
 
     /// <summary>
+    /// Clicks the left mouse button on the middle of Area of Target, as a person does.
+    /// </summary>
+    public static void Click(Control Target, System.Drawing.Rectangle Area)
+    {
+      MouseEventArgs Args = new MouseEventArgs(MouseButtons.Left, 1, Area.X + Area.Width / 2, Area.Y + Area.Height / 2, 0);
+      foreach (string Name in new[] { "OnMouseDown", "OnMouseUp" })
+        typeof(Control).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Target, new object[] { Args });
+    }
+
+    /// <summary>
     /// Pumps the window messages until Done is true; fails after a timeout.
     /// </summary>
     public static void Pump(Func<bool> Done, int Milliseconds = 10000)
@@ -99,6 +109,8 @@ namespace FileShredder.Tests
       // Release's Application.Exit leaves a quit message that would end the next modal loop.
       Application.DoEvents();
       if (Directory.Exists(Folder)) Directory.Delete(Folder, true);
+      // The settings folder goes too.
+      Directory.Delete(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), true);
     }
   }
 }
