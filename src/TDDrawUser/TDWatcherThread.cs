@@ -22,6 +22,11 @@ namespace TDDrawUser
     /// Time between two snapshots, in milliseconds.
     /// </summary>
     private int MyInterval;
+
+    /// <summary>
+    /// The snapshot the next one is compared with.
+    /// </summary>
+    private List<string> MyLast;
     #endregion
 
     /// <summary>
@@ -52,16 +57,28 @@ namespace TDDrawUser
 
     #region Method
     /// <summary>
+    /// Starts watching the folder at Path. The first snapshot is taken here, before the worker
+    /// starts, so a change made right after the caller listed the folder is reported too.
+    /// </summary>
+    /// <param name="Path">The folder to watch</param>
+    public new void Run(object Path)
+    {
+      MyLast = Snapshot((string)Path);
+      base.Run(Path);
+    }
+
+    /// <summary>
     /// Takes a snapshot of the folder's own entries: one line per entry with the parts the flags
     /// name, sorted; an empty one when the folder cannot be read.
     /// </summary>
+    /// <param name="Path">The watched folder</param>
     /// <returns>The snapshot</returns>
-    private List<string> Snapshot()
+    private List<string> Snapshot(string Path)
     {
       List<string> Lines = new List<string>();
       try
       {
-        foreach (FileSystemInfo Info in new DirectoryInfo(DirectoryPath).GetFileSystemInfos())
+        foreach (FileSystemInfo Info in new DirectoryInfo(Path).GetFileSystemInfos())
         {
           string Line = "";
           if ((MyFlags & IOSystemChangeFlags.FileName) != 0) Line += Info.Name;
@@ -86,13 +103,12 @@ namespace TDDrawUser
     /// </summary>
     protected override void OnThreadWork()
     {
-      List<string> Last = Snapshot();
       while (!WaitStop(MyInterval))
       {
-        List<string> Next = Snapshot();
-        if (!Next.SequenceEqual(Last))
+        List<string> Next = Snapshot(DirectoryPath);
+        if (!Next.SequenceEqual(MyLast))
         {
-          Last = Next;
+          MyLast = Next;
           Update(DirectoryPath);
         }
       }
