@@ -94,10 +94,12 @@ namespace FileShredder.Tests
       Assert.Equal(new[] { 0 }, Counts);
       Assert.Null(Column.RowSelectItem);
 
-      // Removing the selected row leaves nothing selected.
+      // Removing the selected row leaves nothing selected, and says so: the settings window then
+      // disables Remove and Delete.
       Column.ClickAt(60, RowY(Column, 2));
       Column.RemoveRowItem(Picked);
       Assert.Null(Column.RowSelectItem);
+      Assert.Equal(new[] { 0, 0 }, Counts);
       Assert.Equal(2, Column.RowCount);
     }
 
