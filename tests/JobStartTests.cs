@@ -111,6 +111,19 @@ namespace FileShredder.Tests
     }
 
     [Fact]
+    public void InsertAddsTheFolderChosenInTheFolderDialog()
+    {
+      using (WindowHelper Helper = new WindowHelper())
+      {
+        TDFileShredderSettingWindow Window = new TDFileShredderSettingWindow();
+        typeof(TDFileShredderSettingWindow).GetField("MyFolderPath", Any).SetValue(Window, Helper.Folder);
+        ModalHelper.Run(() => Window.GetType().GetMethod("InsertButton_ButtonClick", Any).Invoke(Window, null), Dialog => ModalHelper.Press(Dialog, "OK"));
+        Assert.Equal(Helper.Folder, Field<TDColumnControl>(Window, "MyColumn").Single().Tag);
+        Assert.True(Field<TDMainToolItem>(Window, "MyToolApply").Enabled);
+      }
+    }
+
+    [Fact]
     public void TrayIconPerChannelSettingsItemAndHelpButton()
     {
       foreach (string Channel in new[] { "FileShredder", "JobStart" + Guid.NewGuid().ToString("N") })
