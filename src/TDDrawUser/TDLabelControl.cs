@@ -13,11 +13,6 @@ namespace TDDrawUser
   public class TDLabelControl : Label
   {
     /// <summary>
-    /// Shows the tip when the mouse rests on the label.
-    /// </summary>
-    private ToolTip MyToolTip;
-
-    /// <summary>
     /// Creates the label.
     /// </summary>
     /// <param name="Visible">Whether the label is visible.</param>
@@ -31,8 +26,8 @@ namespace TDDrawUser
       AutoSize = Style == TDControlStyle.AutoSize;
       // Mono sizes an AutoSize label only on layout, which comes after the callers read the size.
       Size = PreferredSize;
-      MyToolTip = new ToolTip();
-      MyToolTip.SetToolTip(this, Tip);
+      // The tool tip stays alive through the label's mouse events it handles.
+      new ToolTip().SetToolTip(this, Tip);
     }
   }
 }
