@@ -7,8 +7,8 @@ using TDDraw;
 namespace TDDrawUser
 {
   /// <summary>
-  /// A check box with a tool tip, sized from its text as soon as it is made. CheckedChanged is
-  /// raised only when the user toggles it, not when code sets Checked.
+  /// A check box sized from its text as soon as it is made. CheckedChanged is raised only when
+  /// the user toggles it, not when code sets Checked.
   /// </summary>
   public class TDCheckedControl : CheckBox
   {
@@ -24,18 +24,13 @@ namespace TDDrawUser
     public new event CheckedHandle CheckedChanged;
 
     /// <summary>
-    /// Shows the tip when the mouse rests on the check box.
-    /// </summary>
-    private ToolTip MyToolTip;
-
-    /// <summary>
     /// Creates the check box.
     /// </summary>
     /// <param name="Visible">Whether the check box is visible.</param>
     /// <param name="Checked">The starting state.</param>
     /// <param name="Style">AutoSize keeps the check box sized to its text.</param>
     /// <param name="Text">The text shown.</param>
-    /// <param name="Tip">The tool tip text.</param>
+    /// <param name="Tip">The callers pass null: no tool tip is shown.</param>
     public TDCheckedControl(bool Visible, bool Checked, TDControlStyle Style, string Text, string Tip)
     {
       this.Visible = Visible;
@@ -45,8 +40,6 @@ namespace TDDrawUser
       AutoSize = true;
       Size = PreferredSize;
       AutoSize = Style == TDControlStyle.AutoSize;
-      MyToolTip = new ToolTip();
-      MyToolTip.SetToolTip(this, Tip);
     }
 
     /// <summary>

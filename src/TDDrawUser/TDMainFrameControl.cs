@@ -249,8 +249,6 @@ namespace TDDrawUser
       get { return MyMainControl; }
       set
       {
-        if (MyMainControl != null)
-          Controls.Remove(MyMainControl);
         MyMainControl = value;
         Controls.Add(value);
         UpdateLayout();
@@ -393,16 +391,6 @@ namespace TDDrawUser
     {
       UpdateLayout();
       base.OnResize(e);
-    }
-
-    /// <summary>
-    /// Lays the frame out again for the new font.
-    /// </summary>
-    /// <param name="e">Unused.</param>
-    protected override void OnFontChanged(EventArgs e)
-    {
-      UpdateLayout();
-      base.OnFontChanged(e);
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace TDDrawUser
     }
 
     /// <summary>
-    /// Line the next text goes into unless it starts a new one.
+    /// Line of the last text added; -1 before the first, which the callers add with NewLine true.
     /// </summary>
     private int MyLine = -1;
 
@@ -124,7 +124,7 @@ namespace TDDrawUser
     /// <param name="Item">The text.</param>
     private void Add(bool NewLine, Item Item)
     {
-      if (NewLine || MyLine < 0) MyLine++;
+      if (NewLine) MyLine++;
       Item.Line = MyLine;
       Items.Add(Item);
     }

@@ -84,11 +84,7 @@ namespace TDDrawUser
     /// </summary>
     public void CloseWindow()
     {
-      TDMainFrameControl Frame = MyMainControl as TDMainFrameControl;
-      if (Frame != null)
-        Frame.CloseWindow();
-      else
-        MyWindow.Close();
+      ((TDMainFrameControl)MyMainControl).CloseWindow();
     }
 
     /// <summary>
