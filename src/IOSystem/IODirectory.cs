@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace IOSystem
 {
@@ -67,7 +68,7 @@ namespace IOSystem
     {
       try
       {
-        return !Directory.EnumerateFileSystemEntries(Path).GetEnumerator().MoveNext();
+        return !Directory.EnumerateFileSystemEntries(Path).Any();
       }
       catch (Exception)
       {

@@ -195,13 +195,18 @@ namespace IOSystem
     }
 
     /// <summary>
-    /// Raises the count back to the given value (never above the maximum).
+    /// Raises the count back to the given value (never above the maximum). The count is read
+    /// once: a waiter that takes a slot meanwhile must not be given another one.
     /// </summary>
     /// <param name="Count">The count wanted.</param>
     public void Reset(int Count)
     {
       int Value;
-      while (SemGetValue(MyHandle, out Value) == 0 && Value < Count && Value < MyMaximumCount && SemPost(MyHandle) == 0) { }
+      if (SemGetValue(MyHandle, out Value) != 0) return;
+      for (int i = Value; i < Math.Min(Count, MyMaximumCount); i++)
+      {
+        SemPost(MyHandle);
+      }
     }
 
     /// <summary>

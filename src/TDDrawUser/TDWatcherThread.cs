@@ -88,7 +88,7 @@ namespace TDDrawUser
           Lines.Add(Line);
         }
       }
-      catch (IOException)
+      catch (Exception)
       {
         // A folder that is gone or cannot be read shows as empty, so its entries count as removed.
         Lines.Clear();
