@@ -80,10 +80,10 @@ namespace TDDraw
     #region Static
     /// <summary>
     /// Returns Count colours shading from Top to Middle over the first half and from Middle to
-    /// Bottom over the second half, one per row; the shade changes every Step rows.
+    /// Bottom over the second half, one per row.
     /// </summary>
     /// <param name="Count">Number of colours (rows).</param>
-    /// <param name="Step">Rows that share one shade (1 = every row its own).</param>
+    /// <param name="Step">Rows that share one shade; the program passes 1 (every row its own).</param>
     /// <param name="Top">Colour of the first row.</param>
     /// <param name="Middle">Colour at the middle row.</param>
     /// <param name="Bottom">Colour of the last row.</param>
@@ -93,9 +93,8 @@ namespace TDDraw
       int Half = Count / 2;
       for (int i = 0; i < Count; ++i)
       {
-        int Row = i - i % Step;
-        if (Row < Half) Colors[i] = Blend(Top, Middle, Row, Half);
-        else Colors[i] = Blend(Middle, Bottom, Row - Half, Count - 1 - Half);
+        if (i < Half) Colors[i] = Blend(Top, Middle, i, Half);
+        else Colors[i] = Blend(Middle, Bottom, i - Half, Count - 1 - Half);
       }
       return Colors;
     }

@@ -18,7 +18,7 @@ namespace TDDraw
     /// <summary>
     /// Two-letter code of the system's user interface language, like "en" or "de".
     /// </summary>
-    public static string DisplayISOLanguage { get; set; }
+    public static string DisplayISOLanguage { get; private set; }
 
     /// <summary>
     /// Whether the program restarts itself when its main window closes (global setting, default
