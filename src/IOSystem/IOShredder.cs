@@ -156,23 +156,22 @@ namespace IOSystem
     public void Close()
     {
       if (MyStream == null) return;
-      try
+      if (!HasError)
       {
-        if (HasError) return;
-        MyStream.SetLength(0);
-        MyStream.Close();
-        string TempPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(MyPath), Guid.NewGuid().ToString("N"));
-        File.Move(MyPath, TempPath);
-        File.Delete(TempPath);
+        try
+        {
+          MyStream.SetLength(0);
+          MyStream.Close();
+          string TempPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(MyPath), Guid.NewGuid().ToString("N"));
+          File.Move(MyPath, TempPath);
+          File.Delete(TempPath);
+        }
+        catch (Exception)
+        {
+          Error = IOShredderError.DeleteError;
+        }
       }
-      catch (Exception)
-      {
-        Error = IOShredderError.DeleteError;
-      }
-      finally
-      {
-        Release();
-      }
+      Release();
     }
 
     /// <summary>

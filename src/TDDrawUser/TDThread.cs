@@ -31,17 +31,7 @@ namespace TDDrawUser
     /// <summary>
     /// Gets or sets the object the work runs on (the object given to Run).
     /// </summary>
-    public object ThreadObject
-    {
-      get
-      {
-        return this.MyThreadObject;
-      }
-      set
-      {
-        this.MyThreadObject = value;
-      }
-    }
+    public object ThreadObject { get; set; }
 
     /// <summary>
     /// Gets whether the work runs and has not been asked to stop; the work polls it to end. It
@@ -71,11 +61,6 @@ namespace TDDrawUser
     /// The worker of the last Run.
     /// </summary>
     private Thread MyThread;
-
-    /// <summary>
-    /// The object the work runs on.
-    /// </summary>
-    private object MyThreadObject;
 
     /// <summary>
     /// Whether the work runs and has not been asked to stop.
