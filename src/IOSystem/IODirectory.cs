@@ -32,15 +32,7 @@ namespace IOSystem
     /// <param name="Path">Folder path</param>
     public static bool Create(string Path)
     {
-      try
-      {
-        Directory.CreateDirectory(Path);
-        return true;
-      }
-      catch (Exception)
-      {
-        return false;
-      }
+      return IOFile.Try(() => Directory.CreateDirectory(Path));
     }
 
     /// <summary>
@@ -49,15 +41,7 @@ namespace IOSystem
     /// <param name="Path">Folder path</param>
     public static bool Remove(string Path)
     {
-      try
-      {
-        Directory.Delete(Path, false);
-        return true;
-      }
-      catch (Exception)
-      {
-        return false;
-      }
+      return IOFile.Try(() => Directory.Delete(Path, false));
     }
 
     /// <summary>
@@ -83,15 +67,7 @@ namespace IOSystem
     /// <param name="TargetPath">New folder path</param>
     public static bool Move(string SourcePath, string TargetPath)
     {
-      try
-      {
-        Directory.Move(SourcePath, TargetPath);
-        return true;
-      }
-      catch (Exception)
-      {
-        return false;
-      }
+      return IOFile.Try(() => Directory.Move(SourcePath, TargetPath));
     }
 
     /// <summary>

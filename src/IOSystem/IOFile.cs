@@ -9,6 +9,23 @@ namespace IOSystem
   public static class IOFile
   {
     /// <summary>
+    /// Runs one file-system step: true when it worked, false when it threw.
+    /// </summary>
+    /// <param name="Step">The step</param>
+    internal static bool Try(Action Step)
+    {
+      try
+      {
+        Step();
+        return true;
+      }
+      catch (Exception)
+      {
+        return false;
+      }
+    }
+
+    /// <summary>
     /// Tells whether the file exists.
     /// </summary>
     /// <param name="Path">File path</param>
@@ -23,15 +40,7 @@ namespace IOSystem
     /// <param name="Path">File path</param>
     public static bool Delete(string Path)
     {
-      try
-      {
-        File.Delete(Path);
-        return true;
-      }
-      catch (Exception)
-      {
-        return false;
-      }
+      return Try(() => File.Delete(Path));
     }
 
     /// <summary>
@@ -41,15 +50,7 @@ namespace IOSystem
     /// <param name="TargetPath">New file path</param>
     public static bool Move(string SourcePath, string TargetPath)
     {
-      try
-      {
-        File.Move(SourcePath, TargetPath);
-        return true;
-      }
-      catch (Exception)
-      {
-        return false;
-      }
+      return Try(() => File.Move(SourcePath, TargetPath));
     }
 
     /// <summary>
