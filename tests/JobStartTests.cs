@@ -187,6 +187,15 @@ namespace FileShredder.Tests
         TDGlobalSetting.ShowWindow = TDGlobalSetting.UseRestart = true;
         TDMainFrameControl Frame = Helper.Get<TDMainFrameControl>("MyMainControl");
         Assert.Equal(new[] { Frame.InfoArgs.ProductName }, Run(() => Assert.True(Helper.Install(Helper.Folder, "Show=true")), () => ClickFrame(Frame, "MyImageRect")));
+        // Run's Application.Run after Install returns at once: the exit inside the modal window is not lost.
+        bool Lost = false;
+        using (Timer Guard = new Timer { Interval = 5000 })
+        {
+          Guard.Tick += delegate { Lost = true; Application.Exit(); };
+          Guard.Start();
+          Application.Run();
+        }
+        Assert.False(Lost);
         Assert.True(TDSetting.GetModule("FileShredderSetting").GetBoolean("ShowWindow", false));
         Assert.Null(Helper.Get<object>("MyShredderThread"));
       }

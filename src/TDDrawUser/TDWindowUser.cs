@@ -33,12 +33,24 @@ namespace TDDrawUser
     public TDWindowDevice Device { get; private set; }
 
     /// <summary>
+    /// The reason of the last close request, kept to see whether a modal Show ended by
+    /// Application.Exit.
+    /// </summary>
+    private CloseReason MyCloseReason;
+
+    /// <summary>
     /// Shows the window: modal (ShowDialog) when Device.UseModal is set, otherwise normally.
+    /// A modal window ended by Application.Exit passes the exit on: Mono's modal loop takes its
+    /// quit message, so the following Application.Run would never return.
     /// </summary>
     public new void Show()
     {
       if (Device.UseModal)
+      {
         ShowDialog();
+        if (MyCloseReason == CloseReason.ApplicationExitCall)
+          Application.Exit();
+      }
       else
         base.Show();
     }
@@ -51,6 +63,7 @@ namespace TDDrawUser
     public new DialogResult ShowDialog()
     {
       DialogResult = DialogResult.None;
+      MyCloseReason = CloseReason.None;
       return base.ShowDialog();
     }
 
@@ -61,6 +74,7 @@ namespace TDDrawUser
     /// <param name="e">The close request.</param>
     protected override void OnFormClosing(FormClosingEventArgs e)
     {
+      MyCloseReason = e.CloseReason;
       if (KeepAlive && e.CloseReason == CloseReason.UserClosing && !Modal)
       {
         e.Cancel = true;
