@@ -104,6 +104,28 @@ namespace FileShredder.Tests
       }
     }
 
+    [Fact]
+    public void ChannelOfAKilledProgramIsTakenOver()
+    {
+      // The program itself serves the channel, then is killed without its exit.
+      string Folder = WindowHelper.NewFolder("ShmKilled");
+      var Info = new ProcessStartInfo("mono", "\"" + Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "FileShredder.exe") + "\" \"" + Folder + "\" ShowSetting=false Show=false SharedMemory=" + Name) { UseShellExecute = false };
+      Info.EnvironmentVariables["XDG_CONFIG_HOME"] = Folder;
+      using (Process Program = Process.Start(Info))
+      {
+        WindowHelper.Pump(() => IOSharedMemory.Exists("Local\\" + Name + "Folder"), 30000);
+        Program.Kill();
+        Program.WaitForExit();
+      }
+      Directory.Delete(Folder, true);
+      Assert.False(IOSharedMemory.Exists("Local\\" + Name + "Folder"));
+      Assert.False(IOSemaphore.Exists("Local\\" + Name + "Client"));
+      var Channel = new TDFileShredder.TDSharedMemoryThread();
+      Assert.True(Channel.Install("/tmp", Name));
+      Channel.Run(null);
+      Channel.ExitClose();
+    }
+
     // The test assembly is run from a shadow copy: the exe is beside the original.
     private static string RunClient(string Arguments)
     {

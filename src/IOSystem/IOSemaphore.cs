@@ -5,7 +5,10 @@ namespace IOSystem
 {
   /// <summary>
   /// A named counting semaphore that other processes can open by the same name (a POSIX named
-  /// semaphore); the waiter can be told to stop waiting from its own process.
+  /// semaphore); the waiter can be told to stop waiting from its own process. Its creator holds
+  /// its file (/dev/shm/sem.NAME) locked for its lifetime, a lock the system drops when the
+  /// process ends however it ends: a semaphore nobody holds locked is left from an ended
+  /// creator, counts as absent, and the next creator takes its name over.
   /// </summary>
   public class IOSemaphore
   {
@@ -25,6 +28,16 @@ namespace IOSystem
     /// Access of a new semaphore: read and write for the user (octal 0600).
     /// </summary>
     private const uint UserReadWrite = 0x180;
+
+    /// <summary>
+    /// Flag of open: read only, and not handed on to started programs (Linux values).
+    /// </summary>
+    private const int O_RDONLY_CLOEXEC = 0x80000;
+
+    /// <summary>
+    /// Operations of flock: shared lock, exclusive lock, and fail instead of waiting.
+    /// </summary>
+    private const int LOCK_SH = 1, LOCK_EX = 2, LOCK_NB = 4;
 
     /// <summary>
     /// The errno of a timed wait that ran out.
@@ -100,6 +113,64 @@ namespace IOSystem
     [DllImport("libc", EntryPoint = "sem_unlink", SetLastError = true)]
     private static extern int SemUnlink(string Name);
 
+    /// <summary>
+    /// Opens a file, giving its descriptor or -1.
+    /// </summary>
+    [DllImport("libc", EntryPoint = "open", SetLastError = true)]
+    private static extern int FileOpen(string Path, int Flags);
+
+    /// <summary>
+    /// Locks or unlocks an open file; the lock goes with the last descriptor of that open.
+    /// </summary>
+    [DllImport("libc", EntryPoint = "flock", SetLastError = true)]
+    private static extern int FileLock(int Descriptor, int Operation);
+
+    /// <summary>
+    /// Closes a file descriptor.
+    /// </summary>
+    [DllImport("libc", EntryPoint = "close", SetLastError = true)]
+    private static extern int FileClose(int Descriptor);
+
+    #endregion
+
+    #region File lock
+
+    /// <summary>
+    /// Locks a file for as long as the given descriptor stays open (Unlock closes it). Only a
+    /// look of IsLocked can hold it at that moment, so the lock is waited for.
+    /// </summary>
+    /// <param name="Path">The file of the object just created.</param>
+    /// <returns>The descriptor holding the lock.</returns>
+    internal static int Lock(string Path)
+    {
+      int Descriptor = FileOpen(Path, O_RDONLY_CLOEXEC);
+      FileLock(Descriptor, LOCK_EX);
+      return Descriptor;
+    }
+
+    /// <summary>
+    /// Tells whether a living process holds the file locked.
+    /// </summary>
+    /// <param name="Path">The file of the object.</param>
+    /// <returns>False when the file is missing or nobody holds it locked.</returns>
+    internal static bool IsLocked(string Path)
+    {
+      int Descriptor = FileOpen(Path, O_RDONLY_CLOEXEC);
+      if (Descriptor < 0) return false;
+      bool Locked = FileLock(Descriptor, LOCK_SH | LOCK_NB) != 0;
+      FileClose(Descriptor);
+      return Locked;
+    }
+
+    /// <summary>
+    /// Drops a lock taken by Lock.
+    /// </summary>
+    /// <param name="Descriptor">The descriptor Lock gave.</param>
+    internal static void Unlock(int Descriptor)
+    {
+      FileClose(Descriptor);
+    }
+
     #endregion
 
     /// <summary>
@@ -116,6 +187,11 @@ namespace IOSystem
     /// True when this object created the semaphore and so removes the name on Release.
     /// </summary>
     private bool MyCreator;
+
+    /// <summary>
+    /// The descriptor holding the creator's lock on the semaphore's file.
+    /// </summary>
+    private int MyLock;
 
     /// <summary>
     /// The highest count Reset raises to.
@@ -139,20 +215,28 @@ namespace IOSystem
     }
 
     /// <summary>
-    /// Tells whether a semaphore of this name exists (in any process).
+    /// Gives the file that holds a semaphore of this host name.
+    /// </summary>
+    /// <param name="HostName">The host name ("/X").</param>
+    /// <returns>The file path.</returns>
+    private static string FilePath(string HostName)
+    {
+      return "/dev/shm/sem." + HostName.Substring(1);
+    }
+
+    /// <summary>
+    /// Tells whether a semaphore of this name exists (in any process) and its creator lives.
     /// </summary>
     /// <param name="Name">The object name.</param>
     /// <returns>True when it exists.</returns>
     public static bool Exists(string Name)
     {
-      IntPtr Handle = SemOpen(HostName(Name), 0);
-      if (Handle == IntPtr.Zero) return false;
-      SemClose(Handle);
-      return true;
+      return IsLocked(FilePath(HostName(Name)));
     }
 
     /// <summary>
-    /// Creates the named semaphore, or opens it when another process has created it already.
+    /// Creates the named semaphore, or opens it when another process has created it already; one
+    /// left by an ended creator is removed and created anew.
     /// </summary>
     /// <param name="Name">The object name.</param>
     /// <param name="InitialCount">The count of a new semaphore.</param>
@@ -162,9 +246,11 @@ namespace IOSystem
     {
       MyName = HostName(Name);
       MyMaximumCount = MaximumCount;
+      if (!IsLocked(FilePath(MyName))) SemUnlink(MyName);
       MyHandle = SemOpen(MyName, O_CREAT | O_EXCL, UserReadWrite, (uint)InitialCount);
       MyCreator = MyHandle != IntPtr.Zero;
-      if (!MyCreator) MyHandle = SemOpen(MyName, 0);
+      if (MyCreator) MyLock = Lock(FilePath(MyName));
+      else MyHandle = SemOpen(MyName, 0);
       return MyHandle != IntPtr.Zero;
     }
 
@@ -226,14 +312,16 @@ namespace IOSystem
     }
 
     /// <summary>
-    /// Closes the semaphore; its creator also removes the name.
+    /// Closes the semaphore; its creator also removes the name, then drops its lock.
     /// </summary>
     public void Release()
     {
       if (MyHandle == IntPtr.Zero) return;
       SemClose(MyHandle);
       MyHandle = IntPtr.Zero;
-      if (MyCreator) SemUnlink(MyName);
+      if (!MyCreator) return;
+      SemUnlink(MyName);
+      Unlock(MyLock);
     }
   }
 }

@@ -8,7 +8,9 @@ namespace IOSystem
   /// A named block of memory that other processes can open by the same name: a file in the temp
   /// folder, mapped into memory. Values are written and read one after another from an index;
   /// each value is a type byte followed by its data, and a 0 byte ends the data (a writer always
-  /// leaves one after its last value, so a reader finds it where a value is missing).
+  /// leaves one after its last value, so a reader finds it where a value is missing). Its creator
+  /// holds the file locked for its lifetime (IOSemaphore.Lock): a file nobody holds locked is left
+  /// from an ended creator, counts as absent, and the next creator takes it over.
   /// </summary>
   public class IOSharedMemory
   {
@@ -48,6 +50,11 @@ namespace IOSystem
     private bool MyCreator;
 
     /// <summary>
+    /// The descriptor holding the creator's lock on the file.
+    /// </summary>
+    private int MyLock;
+
+    /// <summary>
     /// The position of the next value to write or read.
     /// </summary>
     private long MyIndex;
@@ -64,25 +71,31 @@ namespace IOSystem
     }
 
     /// <summary>
-    /// Tells whether a memory of this name exists (in any process).
+    /// Tells whether a memory of this name exists (in any process) and its creator lives.
     /// </summary>
     /// <param name="Name">The object name.</param>
     /// <returns>True when it exists.</returns>
     public static bool Exists(string Name)
     {
-      return File.Exists(FilePath(Name));
+      return IOSemaphore.IsLocked(FilePath(Name));
     }
 
     /// <summary>
     /// Creates the named memory, or opens the one another process created.
     /// </summary>
-    /// <param name="CreateNew">True to create it new (fails if it exists), false to open it.</param>
+    /// <param name="CreateNew">True to create it new (fails if it exists, unless its creator has
+    /// ended), false to open it (fails when its creator has ended).</param>
     /// <param name="Name">The object name.</param>
     /// <param name="Size">The size in bytes of a new memory.</param>
     /// <returns>True on success.</returns>
     public bool Create(bool CreateNew, string Name, int Size)
     {
       MyPath = FilePath(Name);
+      if (!Exists(Name))
+      {
+        if (!CreateNew) return false;
+        File.Delete(MyPath);
+      }
       FileStream Stream;
       try
       {
@@ -93,7 +106,11 @@ namespace IOSystem
         return false;
       }
       MyCreator = CreateNew;
-      if (CreateNew) Stream.SetLength(Size);
+      if (CreateNew)
+      {
+        MyLock = IOSemaphore.Lock(MyPath);
+        Stream.SetLength(Size);
+      }
       MySize = Stream.Length;
       MyFile = MemoryMappedFile.CreateFromFile(Stream, null, 0, MemoryMappedFileAccess.ReadWrite, HandleInheritability.None, false);
       MyView = MyFile.CreateViewAccessor();
@@ -180,7 +197,7 @@ namespace IOSystem
     }
 
     /// <summary>
-    /// Unmaps the memory; its creator also deletes the file.
+    /// Unmaps the memory; its creator also deletes the file, then drops its lock.
     /// </summary>
     public void Release()
     {
@@ -189,7 +206,9 @@ namespace IOSystem
       MyFile.Dispose();
       MyView = null;
       MyFile = null;
-      if (MyCreator) File.Delete(MyPath);
+      if (!MyCreator) return;
+      File.Delete(MyPath);
+      IOSemaphore.Unlock(MyLock);
     }
   }
 }
