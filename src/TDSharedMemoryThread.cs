@@ -235,11 +235,12 @@ namespace TDFileShredder
     /// </summary>
     public new void ExitStopWait()
     {
-      // The exit flag is set only while waiting for the thread to stop, then cleared, so the same
-      // semaphore can be waited on again later.
-      MySemaphoreMain.ExitSet();
+      // The exit flag is set only while waiting for the thread to stop, then cleared, so a
+      // semaphore the thread still holds (installed, not run) can be waited on again later. A
+      // thread that ran has released it on its way out: Install creates a new one.
+      MySemaphoreMain?.ExitSet();
       StopWait();
-      MySemaphoreMain.ExitReset();
+      MySemaphoreMain?.ExitReset();
     }
 
     /// <summary>

@@ -123,6 +123,10 @@ namespace FileShredder.Tests
       var Channel = new TDFileShredder.TDSharedMemoryThread();
       Assert.True(Channel.Install("/tmp", Name));
       Channel.Run(null);
+      // Stopped, the thread has released the channel and installs it again.
+      Channel.ExitStopWait();
+      Assert.True(Channel.Install("/tmp", Name));
+      Channel.Run(null);
       Channel.ExitClose();
     }
 
