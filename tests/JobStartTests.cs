@@ -89,6 +89,7 @@ namespace FileShredder.Tests
             Assert.Equal(0xFFFF0000, Select(F[5]).ItemList[0].TextColor);
             Apply();
             Part<Button>("MyRemoveButton").PerformClick();
+            Assert.False(Part<Button>("MyDeleteButton").Enabled);
             foreach (string Folder in F.Skip(1).Take(3).Reverse()) { Select(Folder); Part<Button>("MyDeleteButton").PerformClick(); }
             foreach (string Name in new[] { "MyStatusWorkingChecked", "MyShowWindowChecked", "MyHardDiskFolderChecked", "MyDesktopLinkChecked" })
               Part<CheckBox>(Name).Checked ^= true;

@@ -27,6 +27,8 @@ namespace FileShredder.Tests
         Directory.CreateDirectory(Path.Combine(Helper.Folder, "sub"));
         Assert.True(Helper.Install(Helper.Folder, "Show=false"));
         Assert.Equal(2, Helper.Get<TDDrawUser.TDColumnControl>("MyColumn").RowCount);
+        // The legend stands under the list, its first row (Exists) below the list's bottom.
+        Assert.True(Helper.Get<Control>("MyExistsLabel").Top > Helper.Get<Control>("MyColumn").Bottom);
       }
     }
 
