@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TDDraw;
@@ -49,9 +48,7 @@ namespace FileShredder.Tests
     static void ClickStatus(WindowHelper Helper, TDFileShredderRowItem Item)
     {
       TDColumnControl Column = Helper.Get<TDColumnControl>("MyColumn");
-      int Y = Column.ColumnHeight + Column.RowHeight * System.Array.IndexOf(Rows(Helper), Item) + Column.RowHeight / 2;
-      foreach (string Name in new[] { "OnMouseDown", "OnMouseUp" })
-        typeof(Control).GetMethod(Name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Column, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, Y, 0) });
+      WindowHelper.Click(Column, new System.Drawing.Rectangle(5, Column.ColumnHeight + Column.RowHeight * System.Array.IndexOf(Rows(Helper), Item), 0, Column.RowHeight));
     }
 
     [Fact]
