@@ -120,8 +120,7 @@ namespace FileShredder.Tests
       Directory.Delete(Folder, true);
       Assert.False(IOSharedMemory.Exists("Local\\" + Name + "Folder"));
       Assert.False(IOSemaphore.Exists("Local\\" + Name + "Client"));
-      // As in the window: a control exists before the thread is made, which installs the context.
-      new System.Windows.Forms.Control().Dispose();
+      ThreadTests.MakeUiThread();
       var Channel = new TDFileShredder.TDSharedMemoryThread();
       Assert.True(Channel.Install("/tmp", Name));
       Channel.Run(null);

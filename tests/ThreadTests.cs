@@ -28,7 +28,7 @@ namespace FileShredder.Tests
     }
 
     // As in the window: a control exists before the threads are made, which installs the context.
-    static int MakeUiThread()
+    internal static int MakeUiThread()
     {
       new Control().Dispose();
       Assert.IsType<WindowsFormsSynchronizationContext>(SynchronizationContext.Current);
