@@ -142,7 +142,7 @@ namespace TDFileShredder
       InstallPanelControl();
       InstallMainControl();
 
-      MyWindow = new TDWindowUser(MyLanguage[0]);
+      MyWindow = new TDWindowUser(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowTitel]);
       MyWindow.Icon = Properties.Resources.IconFileShredderWindow;
       MyWindow.ShowIcon = true;
       MyWindow.ShowInTaskbar = true;
@@ -180,7 +180,7 @@ namespace TDFileShredder
       MyMainControl.ToolImageSize = TDGlobalSetting.ZoomSize(20, 20);
 
       //加入工具選項
-      MyToolApply = MyMainControl.AddToolImageTextButton(true, false, Symbol_Apply, 0, MyLanguage[11], 0xFFD45714, null);
+      MyToolApply = MyMainControl.AddToolImageTextButton(true, false, Symbol_Apply, 0, MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowButtonApply], 0xFFD45714, null);
 
       //微調控制項大小
       MyWindowSize.Width += MyMainControl.BorderSize.Width;
@@ -207,20 +207,20 @@ namespace TDFileShredder
       MyColumn = new TDColumnControl();
       MyColumn.SelectEvent += Column_SelectEvent;
       MyColumn.MultiSelectEvent += Column_MultiSelectEvent;
-      MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextLeft, MyLanguage[1], null));
+      MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextLeft, MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowColumnFolder], null));
       MyColumn.ColumnAutoSize();
       MyColumn.UpdateList();
 
       //建立插入按鈕
-      MyInsertButton = new TDButtonControl(true, MyLanguage[2], 10);
+      MyInsertButton = new TDButtonControl(true, MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowButtonInsert], 10);
       MyInsertButton.ButtonClick += InsertButton_ButtonClick;
 
       //建立移除按鈕
-      MyRemoveButton = new TDButtonControl(true, MyLanguage[3], 10);
+      MyRemoveButton = new TDButtonControl(true, MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowButtonRemove], 10);
       MyRemoveButton.ButtonClick += RemoveButton_ButtonClick;
 
       //建立刪除按鈕
-      MyDeleteButton = new TDButtonControl(true, MyLanguage[4], 10);
+      MyDeleteButton = new TDButtonControl(true, MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowButtonDelete], 10);
       MyDeleteButton.ButtonClick += DeleteButton_ButtonClick;
 
       //建立狀態為工作中
@@ -228,7 +228,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("StatusWorking", false),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[5],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedStatusWorking],
         null);
 
       //建立視窗是否顯示
@@ -236,7 +236,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("ShowWindow", true),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[6],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedShowWindow],
         null);
 
       //建立設定視窗是否顯示
@@ -244,7 +244,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("ShowSettingWindow", true),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[7],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedShowSetting],
         null);
 
       //建立自動啟動
@@ -252,7 +252,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("AutoRun", false),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[8],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedAutoRun],
         null);
 
       //建立新增硬碟資料夾
@@ -260,7 +260,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("HardDiskFolders", false),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[9],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedHardDisk],
         null);
       MyHardDiskFolderChecked.CheckedChanged += HardDiskFolderChecked_CheckedChanged;
 
@@ -269,7 +269,7 @@ namespace TDFileShredder
         true,
         MySetting.GetBoolean("DesktopLink", false),
         TDControlStyle.TDControlStyleNone,
-        MyLanguage[10],
+        MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowCheckedDesktopLink],
         null);
 
       //取得控制項間隔
@@ -548,7 +548,7 @@ namespace TDFileShredder
         MyColumn.DrawControl();
 
         //顯示錯誤訊息
-        TDMessageLineWindow.ShowError(MyLanguage[12]);
+        TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoExists]);
         // Nothing is saved or created while any folder is missing.
         return;
       }
@@ -571,7 +571,7 @@ namespace TDFileShredder
           //儲存結果
           if (!Link.Save(LinkPath))
           {
-            TDMessageLineWindow.ShowError(MyLanguage[13], LinkPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageAutoRunEnabled], LinkPath);
             // The checkbox is reverted on failure so the saved AutoRun value matches what is on
             // disk.
             MyAutoRunChecked.Checked = false;
@@ -587,7 +587,7 @@ namespace TDFileShredder
           if (!IOFile.Delete(LinkPath))
           {
             //顯示錯誤
-            TDMessageLineWindow.ShowError(MyLanguage[14], LinkPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageAutoRunDisabled], LinkPath);
             // The delete failed, so the checkbox is set back to checked, since the startup link
             // still exists.
             MyAutoRunChecked.Checked = true;
@@ -617,7 +617,7 @@ namespace TDFileShredder
           if (!Link.Save(DesktopLinkPath))
           {
             //顯示錯誤
-            TDMessageLineWindow.ShowError(MyLanguage[15], DesktopLinkPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageDesktopLinkEnabled], DesktopLinkPath);
             // The checkbox is reverted so the saved DesktopLink value matches the disk.
             MyDesktopLinkChecked.Checked = false;
           }
@@ -632,7 +632,7 @@ namespace TDFileShredder
           if (!IOFile.Delete(DesktopLinkPath))
           {
             //顯示錯誤
-            TDMessageLineWindow.ShowError(MyLanguage[16], DesktopLinkPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageDesktopLinkDisbled], DesktopLinkPath);
             MyDesktopLinkChecked.Checked = true;
           }
         }
@@ -794,12 +794,12 @@ namespace TDFileShredder
           if (IODirectory.IsEmpty(FolderPath))
           {
             //顯示訊息
-            TDMessageLineWindow.ShowError(MyLanguage[18]);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoRemove]);
           }
           else
           {
             //顯示訊息
-            TDMessageLineWindow.ShowInformation(MyLanguage[19]);
+            TDMessageLineWindow.ShowInformation(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoEmpty]);
           }
           return;
         }

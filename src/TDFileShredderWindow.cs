@@ -64,10 +64,10 @@ namespace TDFileShredder
         {
             // Create Variable
             MyLanguage                  = TDFileShredderLanguage.FileShredderWindowText;    // → Create Language Array
-            MyColumnTextFileChange      = MyLanguage[19];                                   // → Create Column Text File Change
-            MyColumnTextFileNoExists    = MyLanguage[20];                                   // → Create Column Text File No Exists
-            MyColumnTextFileNoShredder  = MyLanguage[21];                                   // → Create Column Text File No Shredder
-            MyColumnTextFileNoOpen      = MyLanguage[22];                                   // → Create Column Text File No Open
+            MyColumnTextFileChange      = MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnTextFileChanged];                                   // → Create Column Text File Change
+            MyColumnTextFileNoExists    = MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnTextFileNoExists];                                   // → Create Column Text File No Exists
+            MyColumnTextFileNoShredder  = MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnTextFileNoShredder];                                   // → Create Column Text File No Shredder
+            MyColumnTextFileNoOpen      = MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnTextFileNoOpen];                                   // → Create Column Text File No Open
             MyFileSymbolSize            = TDGlobalSetting.ZoomSize(16, 16);                 // → Create File Symbol Size
             MyProgressImageSize         = TDGlobalSetting.ZoomSize(50, 16);                 // → Create Progress Image Size
             MyFileDictionary            = new Dictionary<string, TDFileShredderRowItem>();  // → Create File Dictionary
@@ -95,7 +95,7 @@ namespace TDFileShredder
             InstallMainControl();           // → Install Main Control
 
             // Create Window
-            MyWindow = new TDWindowUser(MyLanguage[0]);         // → Create User Window
+            MyWindow = new TDWindowUser(MyLanguage[TDFileShredderLanguage.FileShredderWindowTitel]);         // → Create User Window
             // The window is kept alive, so closing it only hides it while the tray icon stays.
             // Release is the one way out.
             MyWindow.KeepAlive = true;                          // → Keep Window Alive
@@ -125,8 +125,8 @@ namespace TDFileShredder
 
             // Install
             MyMainControl.AddToolEmpty();                                                                                           // → Add Tool Empty
-            MyToolShredder = MyMainControl.AddToolImageTextButton(true, false, Symbol_Shredder, Symbol_Shredder, MyLanguage[4], 0xFFD45714, MyLanguage[3]); // → Add Tool Symbol Shredder
-            MyToolExit = MyMainControl.AddToolImageButton(true, false, Symbol_Exit, Symbol_Exit, MyLanguage[5]);                   // → Add Tool Symbol Exit
+            MyToolShredder = MyMainControl.AddToolImageTextButton(true, false, Symbol_Shredder, Symbol_Shredder, MyLanguage[TDFileShredderLanguage.FileShredderWindowButtonTextRun], 0xFFD45714, MyLanguage[TDFileShredderLanguage.FileShredderWindowButtonRun]); // → Add Tool Symbol Shredder
+            MyToolExit = MyMainControl.AddToolImageButton(true, false, Symbol_Exit, Symbol_Exit, MyLanguage[TDFileShredderLanguage.FileShredderWindowButtonExit]);                   // → Add Tool Symbol Exit
             // The minimum size is read only after all tool buttons are added, because each one
             // widens it.
             MyMinimumSize = MyMainControl.MinimumSize;                                                                              // → Get Minimum Size
@@ -157,36 +157,36 @@ namespace TDFileShredder
             MyColumn.AddColumnItem(new TDColumnItem(TDGlobalSetting.ZoomInt32(24) - MyColumn.TextPadding.Horizontal, null)); // → Add Column Item
             MyColumn.AddColumnItem(new TDColumnItem(TDGlobalSetting.ZoomInt32(58) - MyColumn.TextPadding.Horizontal, null)); // → Add Column Item
             MyColumn.AddColumnItem(new TDColumnItem(TDGlobalSetting.ZoomInt32(24) - MyColumn.TextPadding.Horizontal, null)); // → Add Column Item
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.AutoSize, MyLanguage[1], null)); // → Add Column Item
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.AutoSize, MyLanguage[2], null)); // → Add Column Item
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnName], null)); // → Add Column Item
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowColumnPath], null)); // → Add Column Item
             MyColumn.ColumnAutoSize();                                                                              // → Use Column AutoSize
             MyColumn.UpdateList();                                                                                  // → Update List
 
             // Create Control
             Size ImageSize = TDGlobalSetting.ZoomSize(20, 20); // → Create Image Size
-            MyExistsLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[6], MyLanguage[7]); // → Create Exists Label
+            MyExistsLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelExists], MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelTipExists]); // → Create Exists Label
             MyExistsImageControl = new TDImageStripControl(true, TDDrawMode.ImageAero, TDControlStyle.AutoSize, MyColumn.ImageStrip, ImageSize); // → Create Exists Image Control
             // Each legend icon uses the status enum value as its strip index, so the enum order
             // must match the order of images in the status strip.
             MyExistsImageControl.ImageStripIndex = (int)TDFileShredderStatus.FileExists; // → Use Exists Image
-            MyWorkingLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[8], MyLanguage[9]); // → Create Working Label
+            MyWorkingLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelWorking], MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelTipWorking]); // → Create Working Label
 
             // Create Working Control
             MyWorkingImageControl = new TDImageStripControl(true, TDDrawMode.ImageAero, TDControlStyle.AutoSize, MyColumn.ImageStrip, ImageSize); // → Create Working Image Control
             MyWorkingImageControl.ImageStripIndex = (int)TDFileShredderStatus.FileWorking; // → Use Working Image
 
             // Create Shredder Control
-            MyShredderLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[10], MyLanguage[11]); // → Create Shredder Label
+            MyShredderLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelShredder], MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelTipShredder]); // → Create Shredder Label
             MyShredderImageControl = new TDImageStripControl(true, TDDrawMode.ImageAero, TDControlStyle.AutoSize, MyColumn.ImageStrip, ImageSize); // → Create Shredder Image Control
             MyShredderImageControl.ImageStripIndex = (int)TDFileShredderStatus.FileShredder; // → Use Shredder Image
 
             // Create Error Control
-            MyErrorLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[12], MyLanguage[13]); // → Create Error Label
+            MyErrorLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelError], MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelTipError]); // → Create Error Label
             MyErrorImageControl = new TDImageStripControl(true, TDDrawMode.ImageAero, TDControlStyle.AutoSize, MyColumn.ImageStrip, ImageSize); // → Create Error Image Control
             MyErrorImageControl.ImageStripIndex = (int)TDFileShredderStatus.FileError; // → Use Error Image
 
             // Create Remove Control
-            MyRemoveLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[14], MyLanguage[15]); // → Create Remove Label
+            MyRemoveLabel = new TDLabelControl(true, TDControlStyle.AutoSize, MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelRemove], MyLanguage[TDFileShredderLanguage.FileShredderWindowLabelTipRemove]); // → Create Remove Label
             MyRemoveImageControl = new TDImageStripControl(true, TDDrawMode.ImageAero, TDControlStyle.AutoSize, MyColumn.ImageStrip, ImageSize); // → Create Remove Image Control
             MyRemoveImageControl.ImageStripIndex = (int)TDFileShredderStatus.FileRemove; // → Use Remove Image
 
@@ -287,16 +287,16 @@ namespace TDFileShredder
         {
             // Create Task Menu Item
             MyTaskMenuItemShow = new ToolStripMenuItem(); // → Create Menu Item Show
-            MyTaskMenuItemShow.Text = MyLanguage[16]; // → Set Menu Item Show
+            MyTaskMenuItemShow.Text = MyLanguage[TDFileShredderLanguage.FileShredderWindowTaskShowWindow]; // → Set Menu Item Show
             MyTaskMenuItemShow.Click += new EventHandler(TaskMenuItemShow_Click); // ← Task Menu Item Show Click Event
             if(UseDefaultIcon) // Default Icon?
             {
                 MyTaskMenuItemSetting = new ToolStripMenuItem(); // → Create Menu Item Setting
-                MyTaskMenuItemSetting.Text = MyLanguage[17]; // → Set Menu Item Setting
+                MyTaskMenuItemSetting.Text = MyLanguage[TDFileShredderLanguage.FileShredderWindowTaskSetting]; // → Set Menu Item Setting
                 MyTaskMenuItemSetting.Click += new EventHandler(TaskMenuItemSetting_Click); // ← Task Menu Item Setting Click Event
             }
             MyTaskMenuItemClose = new ToolStripMenuItem(); // → Create Menu Item Close
-            MyTaskMenuItemClose.Text = MyLanguage[18]; // → Set Menu Item Close
+            MyTaskMenuItemClose.Text = MyLanguage[TDFileShredderLanguage.FileShredderWindowTaskExit]; // → Set Menu Item Close
             MyTaskMenuItemClose.Click += new EventHandler(TaskMenuItemClose_Click); // ← Task Menu Item Close Click Event
 
             // Add Target
@@ -352,7 +352,7 @@ namespace TDFileShredder
             if(MyFileDictionary.Count != 0) // FileList is not empty?
             {
                 // Show Dialog
-                switch(TDMessageLineWindow.ShowMessage(TDMessageLineStyleColor.Warning, MyLanguage[23], null, TDMessageButtons.YesNoCancel, TDMessageIcon.Question)) // → Show Question
+                switch(TDMessageLineWindow.ShowMessage(TDMessageLineStyleColor.Warning, MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageShredderFile], null, TDMessageButtons.YesNoCancel, TDMessageIcon.Question)) // → Show Question
                 {
                     // Cancel
                     case DialogResult.Cancel:
@@ -878,7 +878,7 @@ namespace TDFileShredder
             if(TDFileShredderSettingWindow.ShowDialog()) // → Make Change
             {
                 // Close Info
-                TDMessageLineWindow.ShowInformation(MyLanguage[27], null); // → Show Need Restart
+                TDMessageLineWindow.ShowInformation(MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageChangesNewStart], null); // → Show Need Restart
             }
         }
 
@@ -892,7 +892,7 @@ namespace TDFileShredder
                 if(TDMessageLineWindow.IsVisible) return; // → No MessageBox
 
                 // Show Dialog
-                switch(TDMessageLineWindow.ShowMessage(TDMessageLineStyleColor.Warning, MyLanguage[23], null, TDMessageButtons.YesNoCancel, TDMessageIcon.Question)) // → Show Question
+                switch(TDMessageLineWindow.ShowMessage(TDMessageLineStyleColor.Warning, MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageShredderFile], null, TDMessageButtons.YesNoCancel, TDMessageIcon.Question)) // → Show Question
                 {
                     // Cancel
                     case DialogResult.Cancel:
@@ -1106,7 +1106,7 @@ namespace TDFileShredder
             if(TDMessageLineWindow.IsVisible) return; // → Not Finish
 
             // Show Error
-            TDMessageLineWindow.ShowError(MyLanguage[24], null); // → Show Error
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageProgramError], null); // → Show Error
 
             // Release
             Release(); // → Release
@@ -1210,7 +1210,7 @@ namespace TDFileShredder
             if(DirectoryList.Count == 0) // No any Folder?
             {
                 // Install Hilfe
-                TDMessageLineWindow.ShowInformation(MyLanguage[25], MyLanguage[26] + " (\"Help\")"); // → Show Invalid Directory Proposals
+                TDMessageLineWindow.ShowInformation(MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageErrorNoFolder], MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageTipErrorNoFolder] + " (\"Help\")"); // → Show Invalid Directory Proposals
                 return false; // → User Clicked CLose
             }
 
@@ -1218,7 +1218,7 @@ namespace TDFileShredder
             if(!InstallSharedMemory(DirectoryList[0], MemoryName)) // → Disconnect
             {
                 // Install Disconnect
-                TDMessageLineWindow.ShowError(MyLanguage[28], null); // → Show Error
+                TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderWindowMessageErrorSharedMemory], null); // → Show Error
                 return false; // → User Clicked CLose
             }
 
@@ -1314,23 +1314,23 @@ namespace TDFileShredder
 
             // Show Argument
             TDMessageLineArgs LineArgs = new TDMessageLineArgs(TDMessageLineStyleColor.Colorful, 2); // → Create Argument Style
-            LineArgs.AddTextStyle(true, Language[30], null, TDMessageLineStyleColor.Warning, 5, 20); // Use Argument Text
-            LineArgs.AddTextStyleColumn(true, true, 0, "\"C:\\Windows\\Temp\"", Language[32], TDMessageLineStyleColor.Warning);   // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[31], null);                      // Use Argument Text
+            LineArgs.AddTextStyle(true, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineA], null, TDMessageLineStyleColor.Warning, 5, 20); // Use Argument Text
+            LineArgs.AddTextStyleColumn(true, true, 0, "\"C:\\Windows\\Temp\"", Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineC], TDMessageLineStyleColor.Warning);   // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineB], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"Move\"", null, TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[38], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineI], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"Show=true\"", "false, true", TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[33], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineD], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"ShowSetting=true\"", "false, true", TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[37], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineH], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"StatusWorking=false\"", "false, true", TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[39], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineJ], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"SharedMemory=NAME\"", "SharedMemory=FileShredder", TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[34], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineE], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"MultiLanguage=Save\"", null, TDMessageLineStyleColor.Warning);                    // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[35], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineF], null);                      // Use Argument Text
             LineArgs.AddTextStyleColumn(true, true, 0, "\"MultiLanguage=en\"", "en, de, default, ...", TDMessageLineStyleColor.Warning); // Use Argument Text
-            LineArgs.AddTextStyleColumn(false, true, 1, Language[36], null);                      // Use Argument Text
+            LineArgs.AddTextStyleColumn(false, true, 1, Language[TDFileShredderLanguage.FileShredderWindowHelpCommandLineG], null);                      // Use Argument Text
 
             // Show Hilfe
             TDMessageLineWindow.ShowArguments(LineArgs, TDMessageButtons.OK, TDMessageIcon.Information); // → Show Argument Help
@@ -1457,7 +1457,7 @@ namespace TDFileShredder
                 string[] Language = TDFileShredderLanguage.FileShredderWindowText; // → Get Language
 
                 // Show Info
-                TDMessageLineWindow.ShowInformation(Language[29], null);                // Show Info
+                TDMessageLineWindow.ShowInformation(Language[TDFileShredderLanguage.FileShredderWindowMessageErrorMoveFileOrFolder], null);                // Show Info
             }
         }
 
