@@ -547,7 +547,7 @@ namespace TDFileShredder
             }
 
             // Text
-            if(Text != null && FileItem.ItemList[4].Text != Text) // Has Error Text?
+            if(Text != null && FileItem.ItemList[(int)TDFileShredderItemIndex.FileStatusText].Text != Text) // Has Error Text?
             {
                 // Update Item Text
                 MyColumnUpdate = true;                                                               // → Column Need Update
