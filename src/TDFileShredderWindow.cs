@@ -465,7 +465,7 @@ namespace TDFileShredder
             if(Live)
             {
                 // Run Thread
-                RunShedderThread(); // → Run Shedder Thread
+                RunShredderThread(); // → Run Shredder Thread
 
                 // Column No Update?
                 if(!MyColumnUpdate)
@@ -506,7 +506,7 @@ namespace TDFileShredder
         }
 
         // Method Run Shredder Thread
-        void RunShedderThread()
+        void RunShredderThread()
         {
             // Stop?
             if(MyShredderList.Count == 0) return; // → No Item
@@ -949,7 +949,7 @@ namespace TDFileShredder
             if(Work) // Is Working?
             {
                 // Run Thread
-                RunShedderThread(); // → Run Shedder Thread
+                RunShredderThread(); // → Run Shredder Thread
 
                 // Column No Update?
                 if(!MyColumnUpdate)
