@@ -183,7 +183,7 @@ namespace TDFileShredder
         public const int FileShredderSettingWindowMessageAutoRunEnabled = 13;
         public const int FileShredderSettingWindowMessageAutoRunDisabled = 14;
         public const int FileShredderSettingWindowMessageDesktopLinkEnabled = 15;
-        public const int FileShredderSettingWindowMessageDesktopLinkDisbled = 16;
+        public const int FileShredderSettingWindowMessageDesktopLinkDisabled = 16;
         public const int FileShredderSettingWindowMessageFolderExists = 17;
         public const int FileShredderSettingWindowMessageFolderNoRemove = 18;
         public const int FileShredderSettingWindowMessageFolderNoEmpty = 19;
@@ -345,7 +345,7 @@ namespace TDFileShredder
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageAutoRunEnabled] = "Der automatische Programmstart konnte nicht aktiviert werden.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageAutoRunDisabled] = "Der automatische Programmstart konnte nicht entfernt werden.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkEnabled] = "Die Desktop-Verknüpfung konnte nicht erstellt werden.";
-                    MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkDisbled] = "Die Desktop-Verknüpfung konnte nicht entfernt werden.";
+                    MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkDisabled] = "Die Desktop-Verknüpfung konnte nicht entfernt werden.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderExists] = "Der Ordner ist schon vorhanden und kann nicht nochmal hinzugefügt werden.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderNoRemove] = "Der Ordner konnte nicht gelöscht werden.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderNoEmpty] = "Der Ordner ist nicht leer und kann nicht gelöscht werden.";
@@ -371,7 +371,7 @@ namespace TDFileShredder
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageAutoRunEnabled] = "The automatic startup could not be activated.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageAutoRunDisabled] = "The automatic startup could not be removed.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkEnabled] = "The desktop link could not be created.";
-                    MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkDisbled] = "The desktop link could not be removed.";
+                    MyFileShredderSettingWindowText[FileShredderSettingWindowMessageDesktopLinkDisabled] = "The desktop link could not be removed.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderExists] = "The folder already exists and can not be added again.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderNoRemove] = "The folder could not be deleted.";
                     MyFileShredderSettingWindowText[FileShredderSettingWindowMessageFolderNoEmpty] = "The folder is not empty and can not be deleted.";

@@ -632,7 +632,7 @@ namespace TDFileShredder
           if (!IOFile.Delete(DesktopLinkPath))
           {
             //顯示錯誤
-            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageDesktopLinkDisbled], DesktopLinkPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDFileShredderLanguage.FileShredderSettingWindowMessageDesktopLinkDisabled], DesktopLinkPath);
             MyDesktopLinkChecked.Checked = true;
           }
         }
