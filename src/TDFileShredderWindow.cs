@@ -1095,12 +1095,12 @@ namespace TDFileShredder
         // Event Memory Thread Finish
         void MemoryThread_ResultEvent(TDThread Sender, object Object)
         {
-            // Has Error?
-            bool Error = (bool)Object; // → Is Error
+            // Working?
+            bool Working = (bool)Object; // → Is Working
             // The thread reports true while it is working normally. Only false leads to the error
             // message and the shutdown, and that shutdown is skipped while another message is on
             // screen.
-            if(Error) return; // → Work Normal!
+            if(Working) return; // → Work Normal!
 
             // Open?
             if(TDMessageLineWindow.IsVisible) return; // → Not Finish
