@@ -278,95 +278,95 @@ namespace TDFileShredder
       int ControlMargin = TDGlobalSetting.ZoomInt32(10);
 
       //設定列表尺寸
-      int ColumnWidth = ControlInterval;
-      // Column height is sized for six checkboxes, five small gaps, two large gaps, and the button
-      // row with one more gap.
-      int ColumnHeight = MyStatusWorkingChecked.Height * 6
+      int ColumnTop = ControlInterval;
+      // The space below the column is sized for six checkboxes, five small gaps, two large gaps,
+      // and the button row with one more gap.
+      int BottomPos = MyStatusWorkingChecked.Height * 6
         + ControlInterval * 5 + WindowInterval * 2 + MyInsertButton.Height + ControlInterval;
 
       //設定最小尺寸
-      int WindowWidth = ColumnHeight + MyColumn.ColumnHeight + ControlInterval;
+      int MinimumHeight = BottomPos + MyColumn.ColumnHeight + ControlInterval;
 
       //指定列表
-      MyPanel.AddControl(true, ControlMargin, ColumnWidth,
-                         ControlMargin, ColumnHeight, MyColumn);
+      MyPanel.AddControl(true, ControlMargin, ColumnTop,
+                         ControlMargin, BottomPos, MyColumn);
 
       //修改控制尺寸
-      ColumnHeight -= ControlInterval;
+      BottomPos -= ControlInterval;
 
       //插入按鈕
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight, MyInsertButton, MyInsertButton.Size);
+                         ControlMargin, BottomPos, MyInsertButton, MyInsertButton.Size);
 
       //移除按鈕
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin + MyInsertButton.Width, ColumnHeight,
+                         ControlMargin + MyInsertButton.Width, BottomPos,
                          MyRemoveButton, MyRemoveButton.Size);
 
       //刪除按鈕
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentRight,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin + MyDeleteButton.Width, ColumnHeight,
+                         ControlMargin + MyDeleteButton.Width, BottomPos,
                          MyDeleteButton, MyDeleteButton.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyInsertButton.Height + WindowInterval;
+      BottomPos -= MyInsertButton.Height + WindowInterval;
 
       //狀態為工作中
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyStatusWorkingChecked, MyStatusWorkingChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyStatusWorkingChecked.Height + ControlInterval;
+      BottomPos -= MyStatusWorkingChecked.Height + ControlInterval;
 
       //視窗是否顯示
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyShowWindowChecked, MyShowWindowChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyShowWindowChecked.Height + ControlInterval;
+      BottomPos -= MyShowWindowChecked.Height + ControlInterval;
 
       //設定視窗是否顯示
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyShowSettingChecked, MyShowSettingChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyShowSettingChecked.Height + WindowInterval;
+      BottomPos -= MyShowSettingChecked.Height + WindowInterval;
 
       //自動啟動
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyAutoRunChecked, MyAutoRunChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyAutoRunChecked.Height + ControlInterval;
+      BottomPos -= MyAutoRunChecked.Height + ControlInterval;
 
       //新增硬碟資料夾
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyHardDiskFolderChecked, MyHardDiskFolderChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyHardDiskFolderChecked.Height + ControlInterval;
+      BottomPos -= MyHardDiskFolderChecked.Height + ControlInterval;
 
       //桌面連結
       MyPanel.AddControl(true, TDHorizontalAlignment.TDHorizontalAlignmentLeft,
                          TDVerticalAlignment.TDVerticalAlignmentBottom,
-                         ControlMargin, ColumnHeight,
+                         ControlMargin, BottomPos,
                          MyDesktopLinkChecked, MyDesktopLinkChecked.Size);
 
       //修改控制項尺寸
-      ColumnHeight -= MyDesktopLinkChecked.Height + WindowInterval;
+      BottomPos -= MyDesktopLinkChecked.Height + WindowInterval;
 
       //找出最寬的控制項入
       int MiniWidth = MyStatusWorkingChecked.Width;
@@ -389,7 +389,7 @@ namespace TDFileShredder
 
       //設定控制項尺寸
       MyWindowSize = TDGlobalSetting.ZoomSize(500, 500);
-      MyWindowMinimumSize = new Size(MiniWidth + WindowInterval, WindowWidth);
+      MyWindowMinimumSize = new Size(MiniWidth + WindowInterval, MinimumHeight);
     }
 
     /// <summary>
