@@ -420,7 +420,7 @@ namespace TDFileShredder
       MyColumn.UpdateList();
 
       //啟動按鈕
-      MyToolApply.Enabled = FolderString != String.Empty ? true : false;
+      MyToolApply.Enabled = FolderString != String.Empty;
 
       //停用按鈕
       MyRemoveButton.Enabled = false;

@@ -1230,7 +1230,7 @@ namespace TDFileShredder
             InstallShredderTimer();                                                                 // → Install Shredder Thread
 
             // Install Task Symbol
-            InstallTaskSymbol(MemoryName == "FileShredder" ? true : false);                         // → Install Symbol
+            InstallTaskSymbol(MemoryName == "FileShredder");                                        // → Install Symbol
 
             // Install Files
             for(int i = 0; i < DirectoryList.Count; ++i) InstallFiles(i, DirectoryList[i]);         // → Install Files
@@ -1346,7 +1346,7 @@ namespace TDFileShredder
             bool ShowingWindow = Setting.GetBoolean("ShowSettingWindow", true); // → Get Setting
 
             // Show Settings Window
-            if(ShowingWindow == true) // → Show Language Dialog
+            if(ShowingWindow) // → Show Language Dialog
             {
                 // Install
                 InstallLanguage(Command);
