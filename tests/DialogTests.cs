@@ -21,15 +21,15 @@ namespace FileShredder.Tests
       string[] L = TDFileShredderLanguage.FileShredderWindowText;
       string[] Expected =
       {
-        L[30],
-        "\"C:\\Windows\\Temp\" | " + L[32] + " | " + L[31],
-        "\"Move\" | " + L[38],
-        "\"Show=true\" | false, true | " + L[33],
-        "\"ShowSetting=true\" | false, true | " + L[37],
-        "\"StatusWorking=false\" | false, true | " + L[39],
-        "\"SharedMemory=NAME\" | SharedMemory=FileShredder | " + L[34],
-        "\"MultiLanguage=Save\" | " + L[35],
-        "\"MultiLanguage=en\" | en, de, default, ... | " + L[36]
+        L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineA],
+        "\"C:\\Windows\\Temp\" | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineC] + " | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineB],
+        "\"Move\" | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineI],
+        "\"Show=true\" | false, true | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineD],
+        "\"ShowSetting=true\" | false, true | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineH],
+        "\"StatusWorking=false\" | false, true | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineJ],
+        "\"SharedMemory=NAME\" | SharedMemory=FileShredder | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineE],
+        "\"MultiLanguage=Save\" | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineF],
+        "\"MultiLanguage=en\" | en, de, default, ... | " + L[TDFileShredderLanguage.FileShredderWindowHelpCommandLineG]
       };
       string[] Rows = null;
       Color[] Colors = null;

@@ -78,13 +78,13 @@ namespace FileShredder.Tests
         File.WriteAllText(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME") + "/user-dirs.dirs", "XDG_DESKTOP_DIR=\"" + F[4] + "\"");
         TDSetting.GetModuleAlways("FileShredderSetting").SetString("ShredderFolder", string.Join("|", F.Take(4)) + "|" + F[5]);
         object Started = null;
-        Assert.Contains(S[9], Run(() => Started = Call("ShowSetting", new TDCommandLine(new string[0])), () => ClickFrame(Part<TDMainFrameControl>("MyMainControl"), "MyQuestionRect", "MyCloseRect")).Single());
+        Assert.Contains(S[TDFileShredderLanguage.FileShredderSettingWindowCheckedHardDisk], Run(() => Started = Call("ShowSetting", new TDCommandLine(new string[0])), () => ClickFrame(Part<TDMainFrameControl>("MyMainControl"), "MyQuestionRect", "MyCloseRect")).Single());
         Assert.Equal(false, Started);
         bool Accepted = false;
         Process.Start("chattr", "+i " + F[3]).WaitForExit();
         try
         {
-          Assert.Equal(new[] { S[12], S[18], S[19] }, Run(() => Accepted = TDFileShredderSettingWindow.ShowDialog(), () =>
+          Assert.Equal(new[] { S[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoExists], S[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoRemove], S[TDFileShredderLanguage.FileShredderSettingWindowMessageFolderNoEmpty] }, Run(() => Accepted = TDFileShredderSettingWindow.ShowDialog(), () =>
           {
             Assert.Equal(0xFFFF0000, Select(F[5]).ItemList[0].TextColor);
             Apply();
@@ -135,11 +135,11 @@ namespace FileShredder.Tests
           Assert.True(Helper.Install("Show=false", "SharedMemory=" + Channel));
           NotifyIcon Icon = Helper.Get<NotifyIcon>("MyTaskIcon");
           Assert.Equal(Bytes(Default ? Resources.IconTaskBarInfo : Resources.IconTaskBarProtected), Bytes(Icon.Icon));
-          Assert.Equal(Default ? new[] { L[16], L[17], L[18] } : new[] { L[16], L[18] }, Icon.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(I => I.Text));
+          Assert.Equal(Default ? new[] { L[TDFileShredderLanguage.FileShredderWindowTaskShowWindow], L[TDFileShredderLanguage.FileShredderWindowTaskSetting], L[TDFileShredderLanguage.FileShredderWindowTaskExit] } : new[] { L[TDFileShredderLanguage.FileShredderWindowTaskShowWindow], L[TDFileShredderLanguage.FileShredderWindowTaskExit] }, Icon.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(I => I.Text));
           if (!Default) continue;
-          Assert.Equal(new[] { L[27] }, Run(() => Helper.Get<ToolStripMenuItem>("MyTaskMenuItemSetting").PerformClick(), Apply));
+          Assert.Equal(new[] { L[TDFileShredderLanguage.FileShredderWindowMessageChangesNewStart] }, Run(() => Helper.Get<ToolStripMenuItem>("MyTaskMenuItemSetting").PerformClick(), Apply));
           string Help = Run(() => ClickFrame(Helper.Get<TDMainFrameControl>("MyMainControl"), "MyQuestionRect")).Single();
-          Assert.True(Help.Contains(L[3]) && !Help.Contains(S[9]));
+          Assert.True(Help.Contains(L[TDFileShredderLanguage.FileShredderWindowButtonRun]) && !Help.Contains(S[TDFileShredderLanguage.FileShredderSettingWindowCheckedHardDisk]));
         }
     }
 
@@ -155,7 +155,7 @@ namespace FileShredder.Tests
         foreach (string File1 in new[] { T + ".txt", P[0], P[1] }) File.WriteAllText(File1, File1);
         object Command = new TDCommandLine(P);
         File.Delete(P[1]);
-        Assert.Equal(new[] { L[29] }, Run(() => Call("MoveFile", Command)));
+        Assert.Equal(new[] { L[TDFileShredderLanguage.FileShredderWindowMessageErrorMoveFileOrFolder] }, Run(() => Call("MoveFile", Command)));
         Assert.Equal(P[0], File.ReadAllText(T + " (1).txt"));
         Assert.True(Directory.Exists(T + " (2)"));
         Assert.Empty(Directory.GetFileSystemEntries(Source));
