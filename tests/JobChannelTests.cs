@@ -12,7 +12,7 @@ using Xunit;
 namespace FileShredder.Tests
 {
   /// <summary>
-  /// Job 12: the shared-memory channel, through the window's own code and the client stand-in.
+  /// The shared-memory channel, through the window's own code and the client stand-in.
   /// </summary>
   public class JobChannelTests
   {

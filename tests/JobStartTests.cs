@@ -16,7 +16,7 @@ using TDFileShredder.Properties;
 namespace FileShredder.Tests
 {
   /// <summary>
-  /// The start's jobs (1, 8, 10, 11, 13, 14), through the program's own code.
+  /// The start's jobs, through the program's own code.
   /// </summary>
   public class JobStartTests : IDisposable
   {
