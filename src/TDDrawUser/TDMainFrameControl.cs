@@ -77,7 +77,7 @@ namespace TDDrawUser
     private static readonly Color MyToolDownColor = Color.FromArgb(200, 220, 240);
 
     /// <summary>
-    /// The smallest width of the frame (the constructor's ToolWidth).
+    /// The smallest width of the frame (the constructor's MinimumWidth).
     /// </summary>
     private int MyMinimumWidth;
 
@@ -174,11 +174,11 @@ namespace TDDrawUser
     /// <param name="UseTool">The callers pass true: the tool bar is always drawn.</param>
     /// <param name="UseStatus">The callers pass false: no status bar is drawn.</param>
     /// <param name="UseSizeBox">The callers pass false: no size box is drawn (the border resizes).</param>
-    /// <param name="ToolWidth">The smallest width of the frame.</param>
-    public TDMainFrameControl(bool UseCaption, bool UseTool, bool UseStatus, bool UseSizeBox, int ToolWidth)
+    /// <param name="MinimumWidth">The smallest width of the frame.</param>
+    public TDMainFrameControl(bool UseCaption, bool UseTool, bool UseStatus, bool UseSizeBox, int MinimumWidth)
     {
       SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
-      MyMinimumWidth = ToolWidth;
+      MyMinimumWidth = MinimumWidth;
       MyToolList = new List<TDMainToolItem>();
       MyToolTip = new ToolTip();
       // Without a window manager no window is ever active; tips show anyway.
@@ -256,7 +256,7 @@ namespace TDDrawUser
     }
 
     /// <summary>
-    /// The smallest size of the frame: ToolWidth, or the width of the tools plus the caption
+    /// The smallest size of the frame: MinimumWidth, or the width of the tools plus the caption
     /// buttons and border when wider; the height of BorderSize. It grows with each tool added.
     /// </summary>
     public new Size MinimumSize { get; set; }
