@@ -108,13 +108,13 @@ namespace TDDrawUser
       // The icon left of the table, and the title.
       Control Content = Table;
       Icon Image = null;
-      int Title = TDDrawControlLanguage.MessageTitleInformation;
+      int TitleIndex = TDDrawControlLanguage.MessageTitleInformation;
       switch (Icon)
       {
         case TDMessageIcon.Information: Image = SystemIcons.Information; break;
-        case TDMessageIcon.Question: Image = SystemIcons.Question; Title = TDDrawControlLanguage.MessageTitleQuestion; break;
-        case TDMessageIcon.Warning: Image = SystemIcons.Warning; Title = TDDrawControlLanguage.MessageTitleWarning; break;
-        case TDMessageIcon.Error: Image = SystemIcons.Error; Title = TDDrawControlLanguage.MessageTitleError; break;
+        case TDMessageIcon.Question: Image = SystemIcons.Question; TitleIndex = TDDrawControlLanguage.MessageTitleQuestion; break;
+        case TDMessageIcon.Warning: Image = SystemIcons.Warning; TitleIndex = TDDrawControlLanguage.MessageTitleWarning; break;
+        case TDMessageIcon.Error: Image = SystemIcons.Error; TitleIndex = TDDrawControlLanguage.MessageTitleError; break;
       }
       if (Image != null)
       {
@@ -136,7 +136,7 @@ namespace TDDrawUser
       if (Buttons == TDMessageButtons.OKCancel || Buttons == TDMessageButtons.YesNoCancel)
         List.Add(CreateButton(TDDrawControlLanguage.MessageButtonCancel, DialogResult.Cancel));
 
-      using (Form Window = CreateWindow(TDDrawControlLanguage.MessageLineWindowText[Title], Content, List.ToArray()))
+      using (Form Window = CreateWindow(TDDrawControlLanguage.MessageLineWindowText[TitleIndex], Content, List.ToArray()))
       {
         MyVisibleCount++;
         try
@@ -206,12 +206,12 @@ namespace TDDrawUser
     /// <summary>
     /// Creates a dialog button labelled from TDDrawControlLanguage.MessageLineWindowText.
     /// </summary>
-    /// <param name="Text">Index of the label, for example TDDrawControlLanguage.MessageButtonOK.</param>
+    /// <param name="TextIndex">Index of the label, for example TDDrawControlLanguage.MessageButtonOK.</param>
     /// <param name="Result">What the button returns from ShowDialog.</param>
     /// <returns>The button.</returns>
-    internal static Button CreateButton(int Text, DialogResult Result)
+    internal static Button CreateButton(int TextIndex, DialogResult Result)
     {
-      return new Button { Text = TDDrawControlLanguage.MessageLineWindowText[Text], DialogResult = Result };
+      return new Button { Text = TDDrawControlLanguage.MessageLineWindowText[TextIndex], DialogResult = Result };
     }
 
     /// <summary>
