@@ -386,7 +386,7 @@ namespace TDDrawUser
     /// <summary>
     /// Lays the frame out again for its new size.
     /// </summary>
-    /// <param name="e">Unused.</param>
+    /// <param name="e">Passed on to the base class.</param>
     protected override void OnResize(EventArgs e)
     {
       UpdateLayout();

@@ -65,7 +65,7 @@ namespace TDDrawUser
     /// <summary>
     /// Lays the controls out again for the new size.
     /// </summary>
-    /// <param name="e">Unused.</param>
+    /// <param name="e">Passed on to the base class.</param>
     protected override void OnResize(EventArgs e)
     {
       UpdatePanel();
