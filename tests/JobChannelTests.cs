@@ -45,7 +45,7 @@ namespace FileShredder.Tests
             ModalHelper.Press(Dialog, TDDrawControlLanguage.MessageLineWindowText[TDDrawControlLanguage.MessageButtonOK]);
           });
           Assert.False(Installed);
-          Assert.Contains(Helper.Get<string[]>("MyLanguage")[28], Texts);
+          Assert.Contains(Helper.Get<string[]>("MyLanguage")[TDFileShredderLanguage.FileShredderWindowMessageErrorSharedMemory], Texts);
 
           // A listed row gets the old name and turns Working; the folder posted is the first one.
           Assert.Equal(Helper.Folder, RunClient("Working=true a.txt \"old a.txt\" \"" + Listed + "\"").TrimEnd('\n'));
@@ -93,7 +93,7 @@ namespace FileShredder.Tests
             Texts = ModalHelper.Texts(Dialog);
             ModalHelper.Press(Dialog, TDDrawControlLanguage.MessageLineWindowText[TDDrawControlLanguage.MessageButtonOK]);
           });
-          Assert.Contains(Helper.Get<string[]>("MyLanguage")[24], Texts);
+          Assert.Contains(Helper.Get<string[]>("MyLanguage")[TDFileShredderLanguage.FileShredderWindowMessageProgramError], Texts);
           Assert.Null(Helper.Get<TDSharedMemoryThread>("MyMemoryThread"));
           Assert.False(Helper.Get<System.Windows.Forms.NotifyIcon>("MyTaskIcon").Visible);
         }

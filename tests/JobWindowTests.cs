@@ -75,7 +75,7 @@ namespace FileShredder.Tests
         File.Delete(FilePath);
         ClickStatus(Helper, Item);
         Assert.Equal(S.FileRemove, Item.Status);
-        Assert.Equal(Say(Helper, 20), Text(Item));
+        Assert.Equal(Say(Helper, TDFileShredderLanguage.FileShredderWindowColumnTextFileNoExists), Text(Item));
 
         // A removed row is dropped; with no row left "Run" is off.
         ClickStatus(Helper, Item);
@@ -110,7 +110,7 @@ namespace FileShredder.Tests
           Assert.Equal(S.FileWorking, Row(Helper, "busy.txt").Status);
           var Held = Row(Helper, "held");
           Assert.Equal(S.FileError, Held.Status);
-          Assert.Equal(Say(Helper, 21) + " (Busy)", Text(Held));
+          Assert.Equal(Say(Helper, TDFileShredderLanguage.FileShredderWindowColumnTextFileNoShredder) + " (Busy)", Text(Held));
         }
       }
     }
@@ -165,8 +165,8 @@ namespace FileShredder.Tests
         File.Delete(B);
         WindowHelper.Pump(() => Rows(Helper).Length == 3 && Row(Helper, "a.txt").Status == S.FileError && Row(Helper, "b.txt").Status == S.FileRemove);
         Assert.Equal("c.txt", Rows(Helper)[0].Name);
-        Assert.Equal(Say(Helper, 19), Text(Row(Helper, "a.txt")));
-        Assert.Equal(Say(Helper, 20), Text(Row(Helper, "b.txt")));
+        Assert.Equal(Say(Helper, TDFileShredderLanguage.FileShredderWindowColumnTextFileChanged), Text(Row(Helper, "a.txt")));
+        Assert.Equal(Say(Helper, TDFileShredderLanguage.FileShredderWindowColumnTextFileNoExists), Text(Row(Helper, "b.txt")));
       }
     }
 
@@ -177,7 +177,7 @@ namespace FileShredder.Tests
       ModalHelper.Run(() => Helper.Call("MainControl_ToolClickEvent", false, null, 1), Dialog =>
       {
         Asked++;
-        Assert.Contains(Say(Helper, 23), ModalHelper.Texts(Dialog));
+        Assert.Contains(Say(Helper, TDFileShredderLanguage.FileShredderWindowMessageShredderFile), ModalHelper.Texts(Dialog));
         ModalHelper.Press(Dialog, L.MessageLineWindowText[Button]);
       });
       Assert.Equal(1, Asked);
@@ -217,7 +217,7 @@ namespace FileShredder.Tests
           ModalHelper.Press(Dialog, L.MessageLineWindowText[L.MessageButtonOK]);
         });
         Assert.False(Installed);
-        Assert.Contains(Say(Helper, 25), Texts);
+        Assert.Contains(Say(Helper, TDFileShredderLanguage.FileShredderWindowMessageErrorNoFolder), Texts);
       }
     }
   }
